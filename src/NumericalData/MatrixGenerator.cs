@@ -1,0 +1,258 @@
+namespace NumericalData {
+    using System;
+    using System.Linq;
+
+    using System.Threading;
+
+    using Microsoft.FSharp.Control;
+    using Microsoft.FSharp.Core;
+
+    [Serializable]
+    public class MatrixGenerators<a> where a : Matrix, new()  {
+
+        /// <summary>
+        /// The MatrixGenerator function, which create a matrix on particular dimention.
+        /// The matrix elements can be specified by exturnal methode. 
+        /// <delegate name="elemGenerator">
+        /// 
+        /// Parameters:
+        /// 1. index_i - index of the current row.
+        /// 2. index_j - index of the current column.
+        /// 3. frand - random instance
+        /// 4. avg - arythmetic average of all non zero elements in the matrix, if matrix has nonzero enters
+        /// 
+        /// </delegate>
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="elemGenerator"></param>
+        /// <returns></returns>
+        public static CancellationTokenSource AsyncMatrixGenerate(int dim, double avg,
+            Func<int, double, a> genMethod,
+            Action<a> asyncSuccess, Action<Exception> asyncFail, Action<OperationCanceledException> asyncCancel) {
+
+            var success = FuncConvert.ToFSharpFunc(asyncSuccess);
+            var fail = FuncConvert.ToFSharpFunc(asyncFail);
+            var cancel = FuncConvert.ToFSharpFunc(asyncCancel);
+
+            var computation =
+               ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(
+                   FuncConvert.ToFSharpFunc<Unit, FSharpAsync<a>>(unit => {
+                       if (genMethod == null) {
+                           throw new ArgumentNullException();
+                       }
+                       var matr = genMethod(dim, avg);
+
+                       return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(matr);
+                   }));
+
+            var cancellationTokenSource = new CancellationTokenSource();
+
+            FSharpAsync.StartWithContinuations(
+
+               FSharpAsync.TryCancelled(computation, cancel),
+                   success, fail, cancel, FSharpOption<CancellationToken>.Some(cancellationTokenSource.Token));
+
+            return cancellationTokenSource;
+        }
+
+        internal static a MatrixGenerator(int dim, double avg, Func<int, Func<int, Func<Random, Func<double, double>>>> elemGenerator) {
+            var fRand = new Random();
+            a resMatr = new a();
+            resMatr.InnerArray = Array.ConvertAll<double[], double[]>(
+                 (
+                     from index_i in Enumerable.Range(0, dim)
+                     select (from index_j in Enumerable.Range(0, dim)
+                             select elemGenerator(index_i)(index_j)(fRand)(avg)).ToArray()
+                        ).ToArray(), (arr) => arr);
+
+
+            return resMatr;
+        }
+
+        /// <summary>
+        /// The standart identity matrix
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <returns></returns>
+        public static a IdentityMatrix(int dim) {
+            return MatrixGenerator(dim, 0, index_i => index_j => random => average =>
+                index_i == index_j ? 1.0 : 0.0);
+        }
+
+        /// <summary>
+        /// Matrix without design features
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateSimpleMatrix(int dim, double avg) {
+            return MatrixGenerator(
+                dim, avg, index_i => index_j => random => average =>
+                    random.NextDouble() * average);
+        }
+
+        /// <summary>
+        /// Matrix with a few zero enterz
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateZeroEnterMatrix(int dim, double avg) {
+            return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
+                    {
+                        if (random.NextDouble() < 0.7) { return 0.0; }
+                        else {
+                            return random.NextDouble() * average;
+                        }
+                    });
+        }
+
+        
+        /// <summary>
+        /// Matrix with a few zero enters on the diagonal
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateZeroEnterOnDiagonalMatrix(int dim, double avg) {
+            return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
+                    {
+                        if ((index_i == index_j)&&(random.NextDouble() < 0.8)) { return 0.0; }
+                        else {
+                            return (random.NextDouble() * average);
+                        }
+                    });
+        }
+
+        /// <summary>
+        /// Diagonal matrix
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateDiagonalMatrix(int dim, double avg) {
+            return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
+                    {
+                        return index_i == index_j ? random.NextDouble() * average : 0.0;
+                    });
+        }
+
+        /// <summary>
+        /// Matrix with a certain positive diagonal elems
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GeneratePositiveDiagonalMatrix(int dim, double avg) {
+            return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
+                    {
+                        return index_i == index_j ? Math.Abs(random.NextDouble() * average) : 0.0;
+                    });
+        }
+
+        /// <summary>
+        /// Matrix built from the identity matrix by random row additions
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateLinearFreeMatrix(int dim, double avg) {
+
+            var matr = IdentityMatrix(dim);
+
+            var rand = new Random();
+
+            for (int i = 0; i < dim; ++i) {
+                var v = matr.GetRowVector(i);
+                for (int j = 0; j <= (2 * dim); ++j) {
+                    int index = (int)(rand.NextDouble() * dim);
+                    var coef = (avg * rand.NextDouble() - avg / 2) / dim;
+                    matr[index] = matr[index] + coef * v;
+                }
+            }
+            return matr;
+        }
+
+        /// <summary>
+        /// Matrix built from the identity matrix by random row additions, each also added to the source row
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateDominanceDiagonalLinearFreeMatrix(int dim, double avg) {
+
+            var matr = IdentityMatrix(dim);
+
+            var rand = new Random();
+
+            for (int i = 0; i < dim; ++i) {
+                var v = matr.GetRowVector(i);
+                for (int j = 0; j <= (2 * dim); ++j) {
+                    int index = (int)(rand.NextDouble() * dim);
+                    var coef = avg * rand.NextDouble() / dim;
+                    matr[index] = matr[index] + coef * v;
+                    matr[i] = matr[i] + coef * v;
+                }
+            }
+            return matr;
+        }
+
+        /// <summary>
+        /// Matrix with a certain diagonal dominance
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateDiagonalDominateMatrix(int dim, double avg) {
+            return MatrixGenerator(
+                dim, avg, fun_i => fun_j => random => average =>
+                 {
+                     if (fun_i == fun_j) {
+                         return ((1.0 + 2 * random.NextDouble()) * RandomNumberExtension.NextSign(random)) * Math.Sqrt(dim) * average;
+                     } else {
+                         return (0.5 * random.NextDouble()) * average;
+                     }
+                 });
+        }
+
+        /// <summary>
+        /// Not well-defined function for creation a martix with a certain implicit diagonal dominance
+        /// </summary>
+        /// <param name="avg"></param>
+        /// <param name="distributionArray"></param>
+        /// <returns></returns>
+        internal static a GenerateMatrixWithDDBasedOnDistributionArray(double avg, int[] distributionArray) {
+            var rand = new Random();
+            var dim = distributionArray.Length;
+            a resMatr = new a();
+            resMatr.InnerArray = Array.ConvertAll<double[], double[]>(
+                 (
+                     from index_i in Enumerable.Range(0, dim)
+                     select (from index_j in Enumerable.Range(0, dim)
+                             let temp = rand.NextDouble()
+                             let rand_elem = (temp * temp) * (RandomNumberExtension.NextSign(rand) * (distributionArray[index_i]))
+                             select rand_elem).ToArray()).ToArray(), (arr) => arr);
+            return resMatr;
+        }
+
+        /// <summary>
+        /// Matrix with an implicit diagonal dominance on rows 
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateMatrixWithImplicitDiagonalDominance(int dim, double avg) {
+            return GenerateMatrixWithDDBasedOnDistributionArray(avg, ExtensionMethods.en<int>(Enumerable.Range(0, dim).ToArray<int>()));
+        }
+
+        /// <summary>
+        /// Matrix with certain diagonal dominance
+        /// </summary>
+        /// <param name="dim"></param>
+        /// <param name="avg"></param>
+        /// <returns></returns>
+        public static a GenerateMatrixWithDiagonalDominance(int dim, double avg) {
+            return GenerateMatrixWithDDBasedOnDistributionArray(avg, Enumerable.Range(0, dim).ToArray<int>());
+        }
+    }
+}
