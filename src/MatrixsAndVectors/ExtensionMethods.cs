@@ -20,6 +20,11 @@ public static class ExtensionMethods
 	return value;
     }
 	
+    internal static double[] ep(int length, double restSum)
+    {
+        return Microsoft.FSharp.Collections.ListModule.ToArray(eo(length, new System.Random(), length, restSum, Microsoft.FSharp.Collections.FSharpList<double>.Empty));
+    }
+
     internal static Microsoft.FSharp.Collections.FSharpList<double> eo(int length, System.Random ran, int restLen, double restSum, Microsoft.FSharp.Collections.FSharpList<double> acc)
     {
         while (true) {
@@ -60,5 +65,13 @@ public static class ExtensionMethods
                 continue;
             }
         }
+    }
+}
+
+internal static class RandomNumberExtension
+{
+    internal static double NextSign(this System.Random random)
+    {
+        return random.Next(2) == 0 ? -1.0 : 1.0;
     }
 }

@@ -225,13 +225,8 @@ namespace NumericalData {
             var rand = new Random();
             var dim = distributionArray.Length;
             a resMatr = new a();
-            resMatr.InnerArray = Array.ConvertAll<double[], double[]>(
-                 (
-                     from index_i in Enumerable.Range(0, dim)
-                     select (from index_j in Enumerable.Range(0, dim)
-                             let temp = rand.NextDouble()
-                             let rand_elem = (temp * temp) * (RandomNumberExtension.NextSign(rand) * (distributionArray[index_i]))
-                             select rand_elem).ToArray()).ToArray(), (arr) => arr);
+            resMatr.InnerArray = Microsoft.FSharp.Collections.SeqModule.ToArray(
+                new b.MatrixGenerationClosures.DistributionRowsSequence(avg, distributionArray, rand, dim, null, null, 0, null));
             return resMatr;
         }
 

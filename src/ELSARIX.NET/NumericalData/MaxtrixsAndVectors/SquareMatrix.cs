@@ -33,7 +33,7 @@ namespace NumericalData
     {
       get
       {
-        return _det(this.InnerArray);
+        return Helpers.MatrixFunctions.Determinant(this, this.InnerArray);
       }
     }
 
@@ -114,7 +114,7 @@ namespace NumericalData
 
     internal double[][] StringMinor(double[][] mass, int strIndex)
     {
-      return mass.Where((row, index) => index != strIndex).Select(row => row.Skip(1).ToArray()).ToArray();
+      return mass.Skip(1).Select(row => row.Where((el, index) => index != strIndex).ToArray()).ToArray();
     }
 
     public static SquareMatrix GetMatrixWithInversedDiagonal(SquareMatrix matr)
