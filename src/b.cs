@@ -1707,7 +1707,7 @@ namespace NumericalData.Helpers
                     }
                     else
                     {
-                        this.@enum = Operators.OperatorIntrinsics.RangeInt32(0, 1, this.x.m_cols - 1).GetEnumerator();
+                        this.@enum = Operators.OperatorIntrinsics.RangeInt32(0, 1, this.x.m_rows - 1).GetEnumerator();
                         this.pc = 1;
                     }
                     if (this.@enum.MoveNext())
@@ -1798,7 +1798,7 @@ namespace NumericalData.Helpers
                     }
                     else
                     {
-                        this.@enum = Operators.OperatorIntrinsics.RangeInt32(0, 1, this.x.m_rows - 1).GetEnumerator();
+                        this.@enum = Operators.OperatorIntrinsics.RangeInt32(0, 1, this.x.m_cols - 1).GetEnumerator();
                         this.pc = 1;
                     }
                     if (this.@enum.MoveNext())

@@ -8,10 +8,10 @@ public static class ExtensionMethods
       var ran = new System.Random();
       int rand;
       int i = 0;
-      rand = to_ / 2;
+      rand = to_;
       if (rand >= 0)
         do {
-          int rand_pos = ran.Next(0, to_);
+          int rand_pos = ran.Next(0, to_ + 1);
           T temp = value[i];
           value[i] = value[rand_pos];
           value[rand_pos] = temp;

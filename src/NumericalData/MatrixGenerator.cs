@@ -49,7 +49,7 @@ namespace NumericalData {
 
             FSharpAsync.StartWithContinuations(
 
-               FSharpAsync.TryCancelled(computation, cancel),
+               computation,
                    success, fail, cancel, FSharpOption<CancellationToken>.Some(cancellationTokenSource.Token));
 
             return cancellationTokenSource;

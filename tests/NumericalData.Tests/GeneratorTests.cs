@@ -80,6 +80,8 @@ namespace NumericalData.Tests
                     Assert.Equal(Enumerable.Range(0, dim), columns.OrderBy(j => j));
                 }
             }
+            Assert.Contains(Enumerable.Range(0, 40).Select(call => MatrixGenerators<Matrix>.GenerateMatrixWithImplicitDiagonalDominance(2, 3)),
+                m => Math.Abs(m[0, 1]) > Math.Abs(m[0, 0]));
         }
 
         [Fact]

@@ -45,6 +45,8 @@ namespace NumericalData.Tests
             Assert.Equal(new[] { new double[] { 0.5, 1 }, new double[] { 3, 0.25 } },
                 SquareMatrix.GetMatrixWithInversedDiagonal(s).InnerArray);
             Assert.Equal(2, s[0, 0]);
+            Assert.Equal(new[] { new double[] { 1e200, 0 }, new double[] { 0, 1e200 } },
+                SquareMatrix.GetMatrixWithInversedDiagonal(S(new double[] { 1e-200, 0 }, new double[] { 0, 1e-200 })).InnerArray);
 
             Matrix plain = s.ToMatrix();
             Assert.IsNotType<SquareMatrix>(plain);

@@ -360,9 +360,9 @@ namespace NumericalData
 
     internal static bool _hasSameDims(double[][] mass)
     {
-      int length = mass[0].Length;
       try
       {
+        int length = mass[0].Length;
         int num = mass.Length - 1;
         for (int index = 0; index <= num; ++index)
         {

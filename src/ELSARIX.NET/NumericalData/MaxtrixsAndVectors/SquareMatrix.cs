@@ -119,8 +119,7 @@ namespace NumericalData
 
     public static SquareMatrix GetMatrixWithInversedDiagonal(SquareMatrix matr)
     {
-      double product = matr.DiagonalVector.m_vec.Aggregate(1.0, (acc, x) => acc * x);
-      if (product == 0.0)
+      if (matr.DiagonalVector.m_vec.Contains(0.0))
         throw new SquareMatrixDiagonalMatrixDivisionByZeroException();
       SquareMatrix squareMatrix = matr.Clone();
       int num = squareMatrix.Dimention - 1;
