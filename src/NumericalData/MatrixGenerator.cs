@@ -226,7 +226,7 @@ namespace NumericalData {
             var dim = distributionArray.Length;
             a resMatr = new a();
             resMatr.InnerArray = Microsoft.FSharp.Collections.SeqModule.ToArray(
-                new b.MatrixGenerationClosures.DistributionRowsSequence(avg, distributionArray, rand, dim, null, null, 0, null));
+                new Helpers.MatrixGenerationClosures.DistributionRowsSequence(avg, distributionArray, rand, dim, null, null, 0, null));
             return resMatr;
         }
 

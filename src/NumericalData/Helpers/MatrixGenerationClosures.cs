@@ -1,4 +1,4 @@
-namespace b
+namespace NumericalData.Helpers
 {
     using NumericalData;
     using System;
