@@ -1,31 +1,29 @@
 public static class ExtensionMethods
 {
-    public static T[] en<T>(T[] arr)
+    public static T[] Shuffle<T>(T[] arr)
     {
       
       T[] value = (T[])arr.Clone();
-      int to_ = value.Length - 1;
+      int lastIndex = value.Length - 1;
       var ran = new System.Random();
-      int rand;
       int i = 0;
-      rand = to_;
-      if (rand >= 0)
+      if (lastIndex >= 0)
         do {
-          int rand_pos = ran.Next(0, to_ + 1);
+          int randomIndex = ran.Next(0, lastIndex + 1);
           T temp = value[i];
-          value[i] = value[rand_pos];
-          value[rand_pos] = temp;
+          value[i] = value[randomIndex];
+          value[randomIndex] = temp;
           i = i + 1;
-        } while (i != rand + 1);
+        } while (i != lastIndex + 1);
 	return value;
     }
 	
-    internal static double[] ep(int length, double restSum)
+    internal static double[] DistributeSum(int length, double sum)
     {
-        return Microsoft.FSharp.Collections.ListModule.ToArray(eo(length, new System.Random(), length, restSum, Microsoft.FSharp.Collections.FSharpList<double>.Empty));
+        return Microsoft.FSharp.Collections.ListModule.ToArray(DistributeRestSum(length, new System.Random(), length, sum, Microsoft.FSharp.Collections.FSharpList<double>.Empty));
     }
 
-    internal static Microsoft.FSharp.Collections.FSharpList<double> eo(int length, System.Random ran, int restLen, double restSum, Microsoft.FSharp.Collections.FSharpList<double> acc)
+    internal static Microsoft.FSharp.Collections.FSharpList<double> DistributeRestSum(int length, System.Random ran, int restLen, double restSum, Microsoft.FSharp.Collections.FSharpList<double> acc)
     {
         while (true) {
             if (restLen == 1)
@@ -34,34 +32,20 @@ public static class ExtensionMethods
             }
             
             double rndFloat = ran.NextDouble();
-            double mA = (rndFloat < 0.5) ? rndFloat + 0.2 : rndFloat - 0.2;
-            double mB = mA * restSum / length;
+            double factor = (rndFloat < 0.5) ? rndFloat + 0.2 : rndFloat - 0.2;
+            double part = factor * restSum / length;
             if (rndFloat > 0.5)
             {
-                int length_1 = length;
-                System.Random ran_1 = ran;
-                int restLen_1 = restLen - 1;
-                double restSum_1 = (restSum - mB);
-                acc = Microsoft.FSharp.Collections.FSharpList<double>.Cons(mB, acc);
-                
-                restSum = restSum_1;
-                restLen = restLen_1;
-                ran = ran_1;
-                length = length_1;
+                acc = Microsoft.FSharp.Collections.FSharpList<double>.Cons(part, acc);
+                restSum = restSum - part;
+                restLen = restLen - 1;
                 continue;
             }
             else
             {
-                int length_1 = length;
-                System.Random ran_1 = ran;
-                int restLen_1 = restLen - 1;
-                double restSum_1 = (restSum - mB);
-                acc = Microsoft.FSharp.Collections.FSharpList<double>.Cons(-mB, acc);
-                
-                restSum = restSum_1;
-                restLen = restLen_1;
-                ran = ran_1;
-                length = length_1;
+                acc = Microsoft.FSharp.Collections.FSharpList<double>.Cons(-part, acc);
+                restSum = restSum - part;
+                restLen = restLen - 1;
                 continue;
             }
         }

@@ -237,7 +237,7 @@ namespace NumericalData {
         /// <param name="avg"></param>
         /// <returns></returns>
         public static a GenerateMatrixWithImplicitDiagonalDominance(int dim, double avg) {
-            return GenerateMatrixWithDDBasedOnDistributionArray(avg, ExtensionMethods.en<int>(Enumerable.Range(0, dim).ToArray<int>()));
+            return GenerateMatrixWithDDBasedOnDistributionArray(avg, ExtensionMethods.Shuffle<int>(Enumerable.Range(0, dim).ToArray<int>()));
         }
 
         /// <summary>

@@ -522,7 +522,7 @@ namespace NumericalData.Helpers
             {
                 int position = this.distributionArray[i];
                 double value = this.dim * this.ran.NextDouble() * this.avg;
-                double[] row = ExtensionMethods.ep(this.dim, value);
+                double[] row = ExtensionMethods.DistributeSum(this.dim, value);
                 row[position] = value;
                 return SeqModule.Singleton<double[]>(row);
             }
