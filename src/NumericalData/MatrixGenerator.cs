@@ -8,7 +8,7 @@ namespace NumericalData {
     using Microsoft.FSharp.Core;
 
     [Serializable]
-    public class MatrixGenerators<a> where a : Matrix, new()  {
+    public class MatrixGenerators<TMatrix> where TMatrix : Matrix, new()  {
 
         /// <summary>
         /// The MatrixGenerator function, which create a matrix on particular dimention.
@@ -27,8 +27,8 @@ namespace NumericalData {
         /// <param name="elemGenerator"></param>
         /// <returns></returns>
         public static CancellationTokenSource AsyncMatrixGenerate(int dim, double avg,
-            Func<int, double, a> genMethod,
-            Action<a> asyncSuccess, Action<Exception> asyncFail, Action<OperationCanceledException> asyncCancel) {
+            Func<int, double, TMatrix> genMethod,
+            Action<TMatrix> asyncSuccess, Action<Exception> asyncFail, Action<OperationCanceledException> asyncCancel) {
 
             var success = FuncConvert.ToFSharpFunc(asyncSuccess);
             var fail = FuncConvert.ToFSharpFunc(asyncFail);
@@ -36,7 +36,7 @@ namespace NumericalData {
 
             var computation =
                ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(
-                   FuncConvert.ToFSharpFunc<Unit, FSharpAsync<a>>(unit => {
+                   FuncConvert.ToFSharpFunc<Unit, FSharpAsync<TMatrix>>(unit => {
                        if (genMethod == null) {
                            throw new ArgumentNullException();
                        }
@@ -55,15 +55,14 @@ namespace NumericalData {
             return cancellationTokenSource;
         }
 
-        internal static a MatrixGenerator(int dim, double avg, Func<int, Func<int, Func<Random, Func<double, double>>>> elemGenerator) {
+        internal static TMatrix MatrixGenerator(int dim, double avg, Func<int, Func<int, Func<Random, Func<double, double>>>> elemGenerator) {
             var fRand = new Random();
-            a resMatr = new a();
-            resMatr.InnerArray = Array.ConvertAll<double[], double[]>(
-                 (
+            TMatrix resMatr = new TMatrix();
+            resMatr.InnerArray = (
                      from index_i in Enumerable.Range(0, dim)
                      select (from index_j in Enumerable.Range(0, dim)
                              select elemGenerator(index_i)(index_j)(fRand)(avg)).ToArray()
-                        ).ToArray(), (arr) => arr);
+                        ).ToArray();
 
 
             return resMatr;
@@ -74,7 +73,7 @@ namespace NumericalData {
         /// </summary>
         /// <param name="dim"></param>
         /// <returns></returns>
-        public static a IdentityMatrix(int dim) {
+        public static TMatrix IdentityMatrix(int dim) {
             return MatrixGenerator(dim, 0, index_i => index_j => random => average =>
                 index_i == index_j ? 1.0 : 0.0);
         }
@@ -85,7 +84,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateSimpleMatrix(int dim, double avg) {
+        public static TMatrix GenerateSimpleMatrix(int dim, double avg) {
             return MatrixGenerator(
                 dim, avg, index_i => index_j => random => average =>
                     random.NextDouble() * average);
@@ -97,7 +96,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateZeroEnterMatrix(int dim, double avg) {
+        public static TMatrix GenerateZeroEnterMatrix(int dim, double avg) {
             return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
                     {
                         if (random.NextDouble() < 0.7) { return 0.0; }
@@ -114,7 +113,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateZeroEnterOnDiagonalMatrix(int dim, double avg) {
+        public static TMatrix GenerateZeroEnterOnDiagonalMatrix(int dim, double avg) {
             return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
                     {
                         if ((index_i == index_j)&&(random.NextDouble() < 0.8)) { return 0.0; }
@@ -130,7 +129,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateDiagonalMatrix(int dim, double avg) {
+        public static TMatrix GenerateDiagonalMatrix(int dim, double avg) {
             return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
                     {
                         return index_i == index_j ? random.NextDouble() * average : 0.0;
@@ -143,7 +142,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GeneratePositiveDiagonalMatrix(int dim, double avg) {
+        public static TMatrix GeneratePositiveDiagonalMatrix(int dim, double avg) {
             return MatrixGenerator(dim, avg, index_i => index_j => random => average =>
                     {
                         return index_i == index_j ? Math.Abs(random.NextDouble() * average) : 0.0;
@@ -156,7 +155,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateLinearFreeMatrix(int dim, double avg) {
+        public static TMatrix GenerateLinearFreeMatrix(int dim, double avg) {
 
             var matr = IdentityMatrix(dim);
 
@@ -179,7 +178,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateDominanceDiagonalLinearFreeMatrix(int dim, double avg) {
+        public static TMatrix GenerateDominanceDiagonalLinearFreeMatrix(int dim, double avg) {
 
             var matr = IdentityMatrix(dim);
 
@@ -203,11 +202,11 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateDiagonalDominateMatrix(int dim, double avg) {
+        public static TMatrix GenerateDiagonalDominateMatrix(int dim, double avg) {
             return MatrixGenerator(
-                dim, avg, fun_i => fun_j => random => average =>
+                dim, avg, index_i => index_j => random => average =>
                  {
-                     if (fun_i == fun_j) {
+                     if (index_i == index_j) {
                          return ((1.0 + 2 * random.NextDouble()) * RandomNumberExtension.NextSign(random)) * Math.Sqrt(dim) * average;
                      } else {
                          return (0.5 * random.NextDouble()) * average;
@@ -221,10 +220,10 @@ namespace NumericalData {
         /// <param name="avg"></param>
         /// <param name="distributionArray"></param>
         /// <returns></returns>
-        internal static a GenerateMatrixWithDDBasedOnDistributionArray(double avg, int[] distributionArray) {
+        internal static TMatrix GenerateMatrixWithDDBasedOnDistributionArray(double avg, int[] distributionArray) {
             var rand = new Random();
             var dim = distributionArray.Length;
-            a resMatr = new a();
+            TMatrix resMatr = new TMatrix();
             resMatr.InnerArray = Microsoft.FSharp.Collections.SeqModule.ToArray(
                 new Helpers.MatrixGenerationClosures.DistributionRowsSequence(avg, distributionArray, rand, dim, null, null, 0, null));
             return resMatr;
@@ -236,7 +235,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateMatrixWithImplicitDiagonalDominance(int dim, double avg) {
+        public static TMatrix GenerateMatrixWithImplicitDiagonalDominance(int dim, double avg) {
             return GenerateMatrixWithDDBasedOnDistributionArray(avg, ExtensionMethods.Shuffle<int>(Enumerable.Range(0, dim).ToArray<int>()));
         }
 
@@ -246,7 +245,7 @@ namespace NumericalData {
         /// <param name="dim"></param>
         /// <param name="avg"></param>
         /// <returns></returns>
-        public static a GenerateMatrixWithDiagonalDominance(int dim, double avg) {
+        public static TMatrix GenerateMatrixWithDiagonalDominance(int dim, double avg) {
             return GenerateMatrixWithDDBasedOnDistributionArray(avg, Enumerable.Range(0, dim).ToArray<int>());
         }
     }
