@@ -112,9 +112,9 @@ namespace NumericalData
       return new Matrix(this.InnerArray);
     }
 
-    internal double[][] StringMinor(double[][] mass, int strIndex)
+    internal double[][] FirstRowMinor(double[][] mass, int columnIndex)
     {
-      return mass.Skip(1).Select(row => row.Where((el, index) => index != strIndex).ToArray()).ToArray();
+      return mass.Skip(1).Select(row => row.Where((el, index) => index != columnIndex).ToArray()).ToArray();
     }
 
     public static SquareMatrix GetMatrixWithInversedDiagonal(SquareMatrix matr)

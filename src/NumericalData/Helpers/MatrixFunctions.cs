@@ -2235,10 +2235,10 @@ namespace NumericalData.Helpers
                 this.x = x;
                 this.mass = mass;
             }
-            public override double Invoke(int strIndex, double el)
+            public override double Invoke(int columnIndex, double el)
             {
-                double[][] minor = this.x.StringMinor(this.mass, strIndex);
-                if (strIndex % 2 == 0)
+                double[][] minor = this.x.FirstRowMinor(this.mass, columnIndex);
+                if (columnIndex % 2 == 0)
                 {
                     return el * MatrixFunctions.Determinant(this.x, minor);
                 }
@@ -2427,21 +2427,21 @@ namespace NumericalData.Helpers
         internal class MinorRow : FSharpFunc<int, IEnumerable<double[]>>
         {
             public double[][] mass;
-            public int strIndex;
-            internal MinorRow(double[][] mass, int strIndex)
+            public int columnIndex;
+            internal MinorRow(double[][] mass, int columnIndex)
             {
                 this.mass = mass;
-                this.strIndex = strIndex;
+                this.columnIndex = columnIndex;
             }
             public override IEnumerable<double[]> Invoke(int i)
             {
                 double[] row = this.mass[i];
-                double[] left = new double[this.strIndex];
+                double[] left = new double[this.columnIndex];
                 for (int k = 0; k < left.Length; k++)
                 {
                     left[k] = row[k];
                 }
-                int start = this.strIndex + 1;
+                int start = this.columnIndex + 1;
                 double[] right = new double[this.mass.Length - 1 - start + 1];
                 for (int k = 0; k < right.Length; k++)
                 {
@@ -2457,15 +2457,15 @@ namespace NumericalData.Helpers
         internal sealed class MinorRowsSequence : GeneratedSequenceBase<double[]>
         {
             public double[][] mass;
-            public int strIndex;
+            public int columnIndex;
             public FSharpFunc<int, IEnumerable<double[]>> f;
             public IEnumerable<int> sources;
             public int pc;
             public double[] current;
-            public MinorRowsSequence(double[][] mass, int strIndex, FSharpFunc<int, IEnumerable<double[]>> f, IEnumerable<int> sources, int pc, double[] current)
+            public MinorRowsSequence(double[][] mass, int columnIndex, FSharpFunc<int, IEnumerable<double[]>> f, IEnumerable<int> sources, int pc, double[] current)
             {
                 this.mass = mass;
-                this.strIndex = strIndex;
+                this.columnIndex = columnIndex;
                 this.f = f;
                 this.sources = sources;
                 this.pc = pc;
@@ -2481,7 +2481,7 @@ namespace NumericalData.Helpers
                 }
                 else if (this.pc != 2)
                 {
-                    this.f = new MatrixFunctions.MinorRow(this.mass, this.strIndex);
+                    this.f = new MatrixFunctions.MinorRow(this.mass, this.columnIndex);
                     this.sources = Operators.OperatorIntrinsics.RangeInt32(1, 1, this.mass.Length - 1);
                     this.pc = 1;
                     next = SeqModule.Concat<IEnumerable<double[]>, double[]>(SeqModule.Map<int, IEnumerable<double[]>>(this.f, this.sources));
@@ -2510,7 +2510,7 @@ namespace NumericalData.Helpers
             }
             public override IEnumerator<double[]> GetFreshEnumerator()
             {
-                return new MatrixFunctions.MinorRowsSequence(this.mass, this.strIndex, null, null, 0, null);
+                return new MatrixFunctions.MinorRowsSequence(this.mass, this.columnIndex, null, null, 0, null);
             }
         }
         [Serializable]
