@@ -30,20 +30,17 @@ namespace NumericalData
         throw new MatrixConstructorArrayIsNullException();
       if (!Matrix._hasSameDims(mass))
         throw new MatrixConstructorArrayHasDifferentInnerLengthsException();
-      Vector[] vectors = mass.Select(row => new Vector(row)).ToArray();
-      int length = mass[0].Length;
-      this.m_vecs = vectors;
+      this.m_vecs = mass.Select(row => new Vector(row)).ToArray();
       this.m_rows = mass.Length;
-      this.m_cols = length;
+      this.m_cols = mass[0].Length;
     }
   
     public Matrix(Matrix matr)
     {
       Matrix matrix = matr.Clone();
-      int cols = matrix.m_cols;
       this.m_vecs = matrix.m_vecs;
       this.m_rows = matrix.m_rows;
-      this.m_cols = cols;
+      this.m_cols = matrix.m_cols;
     }
 
     public double[][] InnerArray
@@ -119,12 +116,10 @@ namespace NumericalData
 
     internal static void DoubleOp(FSharpFunc<double, FSharpFunc<double, double>> operation, Matrix m, double c)
     {
-      int num1 = m.m_rows - 1;
-      for (int index1 = 0; index1 <= num1; ++index1)
+      for (int i = 0; i < m.m_rows; ++i)
       {
-        int num2 = m.m_cols - 1;
-        for (int index2 = 0; index2 <= num2; ++index2)
-          m[index1, index2] = FSharpFunc<double, double>.InvokeFast<double>(operation, m[index1, index2], c);
+        for (int j = 0; j < m.m_cols; ++j)
+          m[i, j] = FSharpFunc<double, double>.InvokeFast<double>(operation, m[i, j], c);
       }
     }
 
@@ -262,8 +257,7 @@ namespace NumericalData
         throw new MatrixReplaceColsIndexesIsOutOfRangeException(i1, i2);
       if (i1 == i2)
         return;
-      int num = this.m_rows - 1;
-      for (int i = 0; i <= num; ++i)
+      for (int i = 0; i < this.m_rows; ++i)
       {
         double temp = this[i, i1];
         this[i, i1] = this[i, i2];
@@ -275,8 +269,7 @@ namespace NumericalData
     {
       if (columnindex >= 0 && columnindex <= this.m_cols - 1)
       {
-        int num = this.m_rows - 1;
-        for (int i = 0; i <= num; ++i)
+        for (int i = 0; i < this.m_rows; ++i)
           this[i, columnindex] = FSharpFunc<double, double>.InvokeFast<double>(operation, this[i, columnindex], value);
       }
       else
@@ -338,19 +331,17 @@ namespace NumericalData
 
     public string SPrint()
     {
-      StringBuilder @string = new StringBuilder();
-      @string.AppendLine("  [|");
-      int num = this.m_rows - 1;
-      for (int index1 = 0; index1 <= num; ++index1)
+      StringBuilder builder = new StringBuilder();
+      builder.AppendLine("  [|");
+      for (int i = 0; i < this.m_rows; ++i)
       {
-        @string.Append("    [|");
-        int index2 = 0;
-        for (int index3 = this.m_cols - 1; index2 <= index3; ++index2)
-          @string.Append(string.Format(CultureInfo.InvariantCulture, "   {0:F6};", this[index1, index2]));
-        @string.AppendLine("|]");
+        builder.Append("    [|");
+        for (int j = 0; j < this.m_cols; ++j)
+          builder.Append(string.Format(CultureInfo.InvariantCulture, "   {0:F6};", this[i, j]));
+        builder.AppendLine("|]");
       }
-      @string.AppendLine("  |]");
-      return @string.ToString();
+      builder.AppendLine("  |]");
+      return builder.ToString();
     }
 
     public void Print()
@@ -363,8 +354,7 @@ namespace NumericalData
       try
       {
         int length = mass[0].Length;
-        int num = mass.Length - 1;
-        for (int index = 0; index <= num; ++index)
+        for (int index = 0; index < mass.Length; ++index)
         {
           if (mass[index].Length != length)
             return false;

@@ -122,8 +122,7 @@ namespace NumericalData
       if (matr.DiagonalVector.m_vec.Contains(0.0))
         throw new SquareMatrixDiagonalMatrixDivisionByZeroException();
       SquareMatrix squareMatrix = matr.Clone();
-      int num = squareMatrix.Dimention - 1;
-      for (int index = 0; index <= num; ++index)
+      for (int index = 0; index < squareMatrix.Dimention; ++index)
       {
         squareMatrix[index, index] = 1.0 / squareMatrix[index, index];
       }

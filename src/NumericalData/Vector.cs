@@ -39,9 +39,7 @@ namespace NumericalData
 
         public Vector(Vector vec)
         {
-            Vector clonedVector = vec.Clone();
-            double[] mass = clonedVector.InnerArray;
-            m_vec = mass;
+            m_vec = vec.Clone().InnerArray;
         }
 
 
@@ -124,10 +122,8 @@ namespace NumericalData
             Vector vec = v as Vector;
             if (vec != null)
             {
-                Vector vector = (Vector)v;
-                Vector v1 = this;
-                int length = v1.m_vec.Length;
-                int otherLength = vector.m_vec.Length;
+                int length = this.m_vec.Length;
+                int otherLength = vec.m_vec.Length;
 
                 if (length != otherLength)
                 {
@@ -136,7 +132,7 @@ namespace NumericalData
 
                 for (int i = 0; i < length; i++)
                 {
-                    if (this.m_vec[i] != vector.m_vec[i])
+                    if (this.m_vec[i] != vec.m_vec[i])
                     {
                         return false;
                     }

@@ -22,7 +22,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
@@ -144,7 +143,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
@@ -333,7 +331,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
@@ -380,7 +377,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
@@ -427,7 +423,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
@@ -549,7 +544,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
@@ -596,7 +590,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            var comp = LanguagePrimitives.GenericEqualityComparer;
             return 0;
         }
         public virtual bool Equals(System.Object obj, System.Collections.IEqualityComparer comp)
