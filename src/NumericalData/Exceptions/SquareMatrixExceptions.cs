@@ -28,8 +28,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            IEqualityComparer genericEqualityComparer = LanguagePrimitives.GenericEqualityComparer;
-
             if (this != null) { return 0; }
             return 0;
         }
@@ -102,8 +100,6 @@ namespace NumericalData.Exceptions
 
         public override int GetHashCode()
         {
-            IEqualityComparer genericEqualityComparer = LanguagePrimitives.GenericEqualityComparer;
-
             if (this != null) { return 0; }
             return 0;
         }
